@@ -15,6 +15,7 @@ public class Carica_gioco : MonoBehaviour {
 	public static ServiceAPI serviceAPI;
 	public static ScoreBoardService scoreBoardService;
 	public static bool caricato = false;
+	public const string gioco = "FastRoad";
 
 	private GameObject ritornato;
 	private Material[] mat_ritornato;
@@ -41,11 +42,11 @@ public class Carica_gioco : MonoBehaviour {
 		if(apt == 0)
 		{
 			PlayerPrefs.SetInt("aperto", 1);
-			scoreBoardService.SaveUserScore("FastRoad", "ApertoPrimaVolta", -10, new Salva_Classifica());
+			scoreBoardService.SaveUserScore(gioco, "ApertoPrimaVolta", -10, new Salva_Classifica());
 		}
 		else
 		{
-			scoreBoardService.SaveUserScore("FastRoad", "Aperto", -15, new Salva_Classifica());
+			scoreBoardService.SaveUserScore(gioco, "Aperto", -15, new Salva_Classifica());
 		}
 	}
 	
@@ -170,6 +171,7 @@ public class Carica_gioco : MonoBehaviour {
 				path = "Prefabs/Traffico/Patterns/Facile/patterns";
 				Genera_traffico.pattern_semplici = carica(path).GetComponents<salva_valori>();
 				Genera_edifici_sinistra.materiali = mat_ritornato;
+				Genera_edifici_destra.materiali = mat_ritornato;
 			}
 			else if(car == 5)
 			{

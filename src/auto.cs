@@ -240,9 +240,11 @@ public class auto : MonoBehaviour {
 	}
 
 	private void controlla_posizione(){
-		// Once z passes 40000 the whole world is shifted back by 20000 so coordinates stay small.
+		// Once z passes 40000 the whole world and the car are shifted back by 20000 so coordinates
+		// stay small.
 		if(transform.position.z>40000){
 			GameObject.Find("Mondo").transform.position-=new Vector3(0, 0, 20000);
+			transform.position-=new Vector3(0, 0, 20000);
 		}
 	}
 

@@ -92,7 +92,7 @@ public class stringhe : MonoBehaviour {
         uno.Email_non_valida = "Email not valid";
         uno.Chiudi = "Close";
         uno.Login = "Log in";
-        uno.recensisci_per_ecc = "Aimez-vous le jeu?";
+        uno.recensisci_per_ecc = "Do you like the game? Rate it to help us!";
         uno.recensisci = "Rate it!";
         uno.NO = "NO";
         uno.OK = "OK!";

@@ -389,11 +389,11 @@ public class user : MonoBehaviour {
 			mostra = false;
 			//mostro il caricamento
 			scrivi = vari.testi.Caricamento;
+			//registrazione (before the call: the answer may come back inside it)
+			registr = true;
 			//comincio il processo di salvataggio del'utente
 			salva_utente(username,password,email);
 
-			//registrazione
-			registr = true;
 			tk.active = false;
 			//riabilito il menu
 			attivo = false;
