@@ -1,4 +1,6 @@
 // Shared by the tests: one engine per process, so no test runs beside another.
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -24,5 +26,22 @@ static class Aiuto
 		o.Tap(360, 700);
 		o.Frames(n);
 		return o;
+	}
+
+	/// <summary>Taps the centre of a listed element ("button riprova", "box Next", "gui button \"OK!\""), then n frames.</summary>
+	public static void Tocca(Ospite o, string nome, int n = 0)
+	{
+		string s = o.Schermo();
+		Match m = Regex.Match(s, Regex.Escape(nome) + @" \[(-?\d+),(-?\d+) (\d+)x(\d+)\]");
+		Assert.True(m.Success, nome + " not on screen:\n" + s);
+		int[] r = Enumerable.Range(1, 4).Select(i => int.Parse(m.Groups[i].Value)).ToArray();
+		o.Tap(r[0] + r[2] / 2f, r[1] + r[3] / 2f);
+		o.Frames(n);
+	}
+
+	/// <summary>The player's car in citta.</summary>
+	public static auto Auto()
+	{
+		return Engine.Objects.Select(g => g.GetComponent<auto>()).First(a => a != null);
 	}
 }

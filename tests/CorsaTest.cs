@@ -1,7 +1,6 @@
 // The race: start and loading, driving, traffic and scenery, collisions, power-ups, pause and Escape,
 // then the rules these rest on.
 using System.Linq;
-using System.Text.RegularExpressions;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.game;
 using UnityEngine;
@@ -10,19 +9,6 @@ using Xunit;
 public class CorsaTest
 {
 	static readonly float[] corsie = { -13.16f, -4.49f, 4.06f, 12.98f };
-
-	// Taps the centre of the listed element ("button pausa", "\"Sign up\"").
-	static void Tocca(Ospite o, string voce)
-	{
-		Match m = Regex.Match(o.Schermo(), Regex.Escape(voce) + @" \[(-?\d+),(-?\d+) (\d+)x(\d+)\]");
-		Assert.True(m.Success, voce);
-		o.Tap(int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[3].Value) / 2f, int.Parse(m.Groups[2].Value) + int.Parse(m.Groups[4].Value) / 2f);
-	}
-
-	static auto Auto()
-	{
-		return Engine.Objects.Select(g => g.GetComponent<auto>()).First(a => a != null);
-	}
 
 	// citta with no traffic (so nothing but what a test places can hit the car), then the race started.
 	static Ospite Libera(int n, System.Action prefs = null)
@@ -38,7 +24,7 @@ public class CorsaTest
 	static GameObject Metti(string prefab, float dz)
 	{
 		GameObject p = (GameObject)Resources.Load("Prefabs/Traffico/" + prefab, typeof(GameObject));
-		Vector3 c = Auto().transform.position;
+		Vector3 c = Aiuto.Auto().transform.position;
 		return (GameObject)Object.Instantiate(p, new Vector3(c.x, p.transform.position.y, c.z + dz), Quaternion.identity);
 	}
 
@@ -97,7 +83,7 @@ public class CorsaTest
 		Assert.Equal(2, auto.corsia);
 
 		// The car and the world just before z 40000.
-		Transform car = Auto().transform, mondo = GameObject.Find("Mondo").transform;
+		Transform car = Aiuto.Auto().transform, mondo = GameObject.Find("Mondo").transform;
 		Vector3 salto = new Vector3(0, 0, 39990 - car.position.z);
 		car.position += salto;
 		mondo.position += salto;
@@ -119,7 +105,7 @@ public class CorsaTest
 		o.Tap(360, 700);
 		o.Frames(300);
 		Assert.False(auto.stop);
-		float z = Auto().transform.position.z;
+		float z = Aiuto.Auto().transform.position.z;
 		GameObject[] berline = Urti("berlina"), camion = Urti("camion"), monete = Engine.Objects.Where(g => g.GetComponent<urti>() != null && g.GetComponent<urti>().moneta).ToArray();
 		Assert.NotEmpty(berline);
 		Assert.NotEmpty(camion);
@@ -163,10 +149,10 @@ public class CorsaTest
 		o.Escape();
 		o.Frames(60);
 		Assert.False(auto.stop);
-		Assert.True(Auto().transform.position.z - auto.lunghezza > b.transform.position.z + 4.5f);
+		Assert.True(Aiuto.Auto().transform.position.z - auto.lunghezza > b.transform.position.z + 4.5f);
 
 		auto.invisibile = false;
-		b.transform.position = Auto().transform.position - new Vector3(0, 0, 1);
+		b.transform.position = Aiuto.Auto().transform.position - new Vector3(0, 0, 1);
 		o.Frames(3);
 		Assert.True(auto.stop);
 		Assert.Equal(0, auto.velocita);
@@ -178,10 +164,10 @@ public class CorsaTest
 	public void Poteri_ClessidraInvisibilitaESoldiInsufficienti()
 	{
 		Ospite o = Libera(60, () => PlayerPrefs.SetString("soldi", "500"));
-		Tocca(o, "button clessidra");
+		Aiuto.Tocca(o, "button clessidra");
 		Assert.Equal(300, vari.soldi);
 		Assert.Equal(0.5f, Time.timeScale);
-		Tocca(o, "button invisibile");
+		Aiuto.Tocca(o, "button invisibile");
 		Assert.Equal(0, vari.soldi);
 		Assert.True(auto.invisibile);
 		o.Escape();
@@ -189,8 +175,8 @@ public class CorsaTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(auto.invisibile);
 		// With no coins left neither power-up starts.
-		Tocca(o, "button clessidra");
-		Tocca(o, "button invisibile");
+		Aiuto.Tocca(o, "button clessidra");
+		Aiuto.Tocca(o, "button invisibile");
 		o.Frames(10);
 		Assert.Equal(0, vari.soldi);
 		Assert.Equal(1, Time.timeScale);
@@ -202,7 +188,7 @@ public class CorsaTest
 	{
 		Ospite o = Aiuto.Citta();
 		GameObject.Find("Traffico").SetActive(false);
-		Tocca(o, "button info");
+		Aiuto.Tocca(o, "button info");
 		Assert.True(credits.attivo);
 		o.Escape();
 		o.Frames(90);
@@ -211,9 +197,9 @@ public class CorsaTest
 
 		o.Tap(360, 700);
 		o.Frames(60);
-		Tocca(o, "button pausa");
+		Aiuto.Tocca(o, "button pausa");
 		Assert.True(auto.pausa);
-		Tocca(o, "button play");
+		Aiuto.Tocca(o, "button play");
 		Assert.False(auto.pausa);
 		o.Escape();
 		Assert.True(auto.pausa);
@@ -223,7 +209,7 @@ public class CorsaTest
 		Metti("Berlina 1", -1);
 		o.Frames(90);
 		Assert.True(auto.stop);
-		Tocca(o, "button registrati");
+		Aiuto.Tocca(o, "button registrati");
 		Assert.True(user.attivo);
 		o.Escape();
 		o.Frames(5);
@@ -285,7 +271,7 @@ public class CorsaTest
 		float punti = auto.punti;
 		GameObject b = Metti("Berlina 1", 1);
 		o.Frames(4);
-		b.transform.position = Auto().transform.position - new Vector3(0, 0, 1);
+		b.transform.position = Aiuto.Auto().transform.position - new Vector3(0, 0, 1);
 		o.Frames(20);
 		Assert.True(auto.stop);
 		Assert.Equal(0, vari.soldi);

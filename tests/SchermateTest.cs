@@ -9,24 +9,6 @@ using Xunit;
 
 public class SchermateTest
 {
-	// The centre of a listed element ("button riprova", "box Next", "gui button \"OK!\"").
-	static Vector2 Centro(Ospite o, string nome)
-	{
-		string s = o.Schermo();
-		Match m = Regex.Match(s, Regex.Escape(nome) + @" \[(-?\d+),(-?\d+) (\d+)x(\d+)\]");
-		Assert.True(m.Success, nome + " not on screen:\n" + s);
-		int[] r = Enumerable.Range(1, 4).Select(i => int.Parse(m.Groups[i].Value)).ToArray();
-		return new Vector2(r[0] + r[2] / 2f, r[1] + r[3] / 2f);
-	}
-
-	// Taps the element, then lets n frames run.
-	static void Tocca(Ospite o, string nome, int n = 30)
-	{
-		Vector2 c = Centro(o, nome);
-		o.Tap(c.x, c.y);
-		o.Frames(n);
-	}
-
 	// A race crashed at a known score, run until the game-over panel has faded in.
 	static Ospite Schianto(int punti, System.Action prefs = null)
 	{
@@ -48,12 +30,6 @@ public class SchermateTest
 		}
 	}
 
-	// The name of the player's car object in citta.
-	static string Auto()
-	{
-		return Engine.Objects.Select(g => g.GetComponent<auto>()).First(a => a != null).name;
-	}
-
 	[Fact]
 	public void FinePartita_PunteggioRecordSoldiERiprovaConPubblicita()
 	{
@@ -68,7 +44,7 @@ public class SchermateTest
 		// The first retry shows no ad, then one every fourth.
 		for(int i = 0; i != 5; i++)
 		{
-			Tocca(o, "button riprova", 60);
+			Aiuto.Tocca(o, "button riprova", 60);
 			Assert.Equal("citta", Engine.LevelName);
 			Assert.False(auto.stop);
 			Assert.Equal(0, auto.punti);
@@ -85,7 +61,7 @@ public class SchermateTest
 		Ospite o = Aiuto.Corsa(30, () => PlayerPrefs.SetInt("record", 500));
 		auto.tozza("x");
 		o.Frames(2);
-		Tocca(o, "button riprova", 60);
+		Aiuto.Tocca(o, "button riprova", 60);
 		Assert.True(auto.stop);
 		Assert.Equal(500, PlayerPrefs.GetInt("record"));
 		Assert.Contains("\"500\" [", o.Schermo());
@@ -96,16 +72,16 @@ public class SchermateTest
 	{
 		ServiceAPI.Reset();
 		Ospite o = Schianto(120);
-		Tocca(o, "button registrati");
+		Aiuto.Tocca(o, "button registrati", 30);
 		Scrivi(o, "mario", "pw", "m@x.it");
 		Assert.Contains("\"Registered!\"", o.Schermo());
 		Assert.Equal("Mario", vari.username);
 		Assert.Equal("Mario", PlayerPrefs.GetString("nome"));
-		Tocca(o, "button x");
+		Aiuto.Tocca(o, "button x", 30);
 		string s = o.Schermo();
 		Assert.Contains("\"Sign out\"", s);
 		Assert.Contains("\"#1  Mario\"", s);
-		Tocca(o, "button registrati");
+		Aiuto.Tocca(o, "button registrati", 30);
 		Assert.Equal("", vari.username);
 		Assert.Contains("\"Sign up to show\"", o.Schermo());
 	}
@@ -115,15 +91,15 @@ public class SchermateTest
 	{
 		ServiceAPI.Reset();
 		Ospite o = Schianto(120);
-		Tocca(o, "button registrati");
-		Tocca(o, "button registra");
+		Aiuto.Tocca(o, "button registrati", 30);
+		Aiuto.Tocca(o, "button registra", 30);
 		string s = o.Schermo();
 		foreach(string t in new[] { "Username", "Password", "Email" })
 			Assert.Matches("\"" + t + "\" \\[[^\\]]*\\] #FF0000", s);
 		Assert.Contains("button registra ", s);
 		// Only what is still empty stays marked.
 		Scrivi(o, "mario", "pw");
-		Tocca(o, "button registra");
+		Aiuto.Tocca(o, "button registra", 30);
 		s = o.Schermo();
 		Assert.Matches("\"Email\" \\[[^\\]]*\\] #FF0000", s);
 		Assert.DoesNotMatch("\"Username\" \\[[^\\]]*\\] #FF0000", s);
@@ -147,10 +123,10 @@ public class SchermateTest
 		ServiceAPI.Reset();
 		new ServiceAPI("", "").BuildUserService().CreateUser("mario", "pw", "m@x.it", new Nessuno());
 		Ospite o = Schianto(120);
-		Tocca(o, "button registrati");
+		Aiuto.Tocca(o, "button registrati", 30);
 		Scrivi(o, campi);
 		if(campi.Length < 3)
-			Tocca(o, "button " + pulsante);
+			Aiuto.Tocca(o, "button " + pulsante, 30);
 		Assert.Contains("\"" + messaggio + "\"", o.Schermo());
 		Assert.Equal(utente, vari.username);
 	}
@@ -159,11 +135,11 @@ public class SchermateTest
 	public void Credits_InfoApreEIndietroChiude()
 	{
 		Ospite o = Aiuto.Citta();
-		Tocca(o, "button info", 60);
+		Aiuto.Tocca(o, "button info", 60);
 		Assert.True(credits.attivo);
 		Assert.True(auto.pausa);
 		Assert.Contains("\"Thanks\"", o.Schermo());
-		Tocca(o, "button indietro", 120);
+		Aiuto.Tocca(o, "button indietro", 120);
 		Assert.False(credits.attivo);
 		Assert.False(auto.pausa);
 		Assert.DoesNotContain("\"Thanks\"", o.Schermo());
@@ -187,7 +163,9 @@ public class SchermateTest
 				o.Frames(300);
 				Assert.Equal(i == 4, Dialogo());
 			}
-			Tocca(o, "gui button \"OK!\"", 5);
+			// The English dialog asks in English.
+			Assert.Contains(Engine.Gui, g => g.kind == "label" && g.text == "Do you like the game? Rate it to help us!");
+			Aiuto.Tocca(o, "gui button \"OK!\"", 5);
 			Assert.Single(Engine.Log, l => l.StartsWith("Application.OpenURL market://"));
 			Assert.False(Dialogo());
 			new Ospite("en", file, 1).Frames(300);
@@ -210,7 +188,7 @@ public class SchermateTest
 			Ospite o = new Ospite("en", file, 1);
 			PlayerPrefs.SetInt("partite", 3);
 			o.Frames(300);
-			Tocca(o, "gui button \"" + pulsante + "\"", 5);
+			Aiuto.Tocca(o, "gui button \"" + pulsante + "\"", 5);
 			Assert.False(Dialogo());
 			new Ospite("en", file, 1).Frames(300);
 			Assert.Equal(ancora, Dialogo());
@@ -225,24 +203,24 @@ public class SchermateTest
 	public void Negozio_ScorreCompraETornaConLaNuovaAuto()
 	{
 		Ospite o = Aiuto.Citta("en", () => PlayerPrefs.SetString("soldi", "600"));
-		Tocca(o, "button carrello", 90);
+		Aiuto.Tocca(o, "button carrello", 90);
 		Assert.Equal("negozio", Engine.LevelName);
-		Tocca(o, "box Next", 5);
+		Aiuto.Tocca(o, "box Next", 5);
 		Assert.Equal(1, interfaccia_negozio.n);
-		Tocca(o, "box Next", 5);
+		Aiuto.Tocca(o, "box Next", 5);
 		Assert.Equal(0, interfaccia_negozio.n);
-		Tocca(o, "box Prev", 120);
+		Aiuto.Tocca(o, "box Prev", 120);
 		Assert.Equal(1, interfaccia_negozio.n);
-		Tocca(o, "box 1(Clone)");
-		Tocca(o, "button Si");
+		Aiuto.Tocca(o, "box 1(Clone)", 30);
+		Aiuto.Tocca(o, "button Si", 30);
 		Assert.Equal(100, vari.soldi);
 		Assert.Equal(1, PlayerPrefs.GetInt("macchina1"));
 		Assert.Equal("100", PlayerPrefs.GetString("soldi"));
 		Assert.Matches(@"box 1\(Clone\) \[[^\]]*\] Sold\n", o.Schermo());
-		Tocca(o, "button x", 90);
+		Aiuto.Tocca(o, "button x", 90);
 		Assert.Equal("citta", Engine.LevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("selezionato_negozio"));
-		Assert.Equal("Auto 1(Clone)", Auto());
+		Assert.Equal("Auto 1(Clone)", Aiuto.Auto().name);
 	}
 
 	[Theory]
@@ -251,17 +229,17 @@ public class SchermateTest
 	public void Negozio_AnnullaOSenzaSoldiEUscitaSenzaComprare(string soldi, string messaggio, string pulsante)
 	{
 		Ospite o = Aiuto.Citta("en", () => PlayerPrefs.SetString("soldi", soldi));
-		Tocca(o, "button carrello", 90);
-		Tocca(o, "box Next", 120);
-		Tocca(o, "box 1(Clone)");
+		Aiuto.Tocca(o, "button carrello", 90);
+		Aiuto.Tocca(o, "box Next", 120);
+		Aiuto.Tocca(o, "box 1(Clone)", 30);
 		Assert.Contains("\"" + messaggio + "\"", o.Schermo());
-		Tocca(o, "button " + pulsante);
+		Aiuto.Tocca(o, "button " + pulsante, 30);
 		Assert.DoesNotContain("\"" + messaggio + "\"", o.Schermo());
 		Assert.Equal(soldi, vari.soldi.ToString());
 		Assert.Equal(0, PlayerPrefs.GetInt("macchina1"));
-		Tocca(o, "button x", 90);
+		Aiuto.Tocca(o, "button x", 90);
 		Assert.Equal(0, interfaccia_negozio.n);
-		Assert.Equal("Auto 0(Clone)", Auto());
+		Assert.Equal("Auto 0(Clone)", Aiuto.Auto().name);
 	}
 
 	[Fact]
