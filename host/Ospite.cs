@@ -189,7 +189,7 @@ public class Ospite
 		return s.Append('\n').ToString();
 	}
 
-	private static string Hex(float v) { return ((int)Mathf.Round(Mathf.Clamp01(v) * 255)).ToString("X2"); }
+	private static string Hex(float v) { return Mathf.RoundToInt(Mathf.Clamp01(v) * 255).ToString("X2"); }
 
 	// A world point in screen pixels, y down.
 	private static Vector2 Schermata(Camera cam, Vector3 p)

@@ -97,14 +97,12 @@ namespace UnityEngine
 			TouchScreenKeyboard.Scrivi(null);
 			PlayerPrefs.Svuota();
 			Time.timeScale = 1;
-			Time.time = 0;
 		}
 
 		public static void Frame(float step)
 		{
 			frame++;
 			Time.deltaTime = step * Time.timeScale;
-			Time.time += Time.deltaTime;
 			Input.Avanza();
 
 			List<MonoBehaviour> nuovi;
@@ -240,20 +238,18 @@ namespace UnityEngine
 	{
 		public static float deltaTime;
 		public static float timeScale = 1;
-		public static float time;
 	}
 
-	public enum SystemLanguage { English, Italian, Finnish, French, German, Spanish, Unknown }
-	public enum KeyCode { None, Escape, Return, Space }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public enum SystemLanguage { English, Italian, Finnish, French }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Stationary }
+	public enum TextAnchor { UpperLeft, UpperCenter }
+	public enum TouchScreenKeyboardType { Default, EmailAddress }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Application
 	{
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
-		public static string loadedLevelName { get { return Engine.LevelName; } }
 		public static void LoadLevel(string name) { Engine.livelloRichiesto = name; }
 		public static void Quit()
 		{
@@ -274,7 +270,6 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			foreach(var kv in Engine.risorse)
@@ -335,7 +330,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -355,7 +349,7 @@ namespace UnityEngine
 		public static int touchCount { get { return tocchi.Length; } }
 		public static Touch GetTouch(int index)
 		{
-			return new Touch { position = tocchi[index], fingerId = index, phase = index >= precedenti ? TouchPhase.Began : TouchPhase.Stationary };
+			return new Touch { position = tocchi[index], phase = index >= precedenti ? TouchPhase.Began : TouchPhase.Stationary };
 		}
 		public static bool GetKeyUp(KeyCode key) { return tasti.Contains(key); }
 	}

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && !this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		// A Sprite or Material copy is a new object with the same data.
 		internal virtual Object Copia() { return (Object)MemberwiseClone(); }
@@ -39,8 +38,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject go = original as GameObject;
-			if(go == null) go = ((Component)original).gameObject;
+			GameObject go = (GameObject)original;
 			var mappa = new Dictionary<Object, Object>();
 			GameObject copia = CopiaGerarchia(go, mappa);
 			foreach(var kv in mappa)
@@ -50,7 +48,7 @@ namespace UnityEngine
 			copia.transform.localPosition = position;
 			copia.transform.localRotation = rotation;
 			Engine.Entra(copia);
-			return original is Component oc ? mappa[oc] : copia;
+			return copia;
 		}
 
 		private static GameObject CopiaGerarchia(GameObject go, Dictionary<Object, Object> mappa)
@@ -90,7 +88,7 @@ namespace UnityEngine
 				bool motore = t.Assembly == typeof(Object).Assembly;
 				foreach(FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if((f.Attributes & FieldAttributes.NotSerialized) != 0 || (!motore && !f.IsPublic)) continue;
+					if(f.IsDefined(typeof(NonSerializedAttribute), false) || (!motore && !f.IsPublic)) continue;
 					f.SetValue(a, Rimappa(f.GetValue(da), mappa));
 				}
 			}
@@ -183,7 +181,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return go.renderer; } }
 		public AudioSource audio { get { return go.audio; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 	}
@@ -223,7 +220,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
 		public Transform parent { get { return padre; } set { SetParent(value, true); } }
 
@@ -256,7 +252,6 @@ namespace UnityEngine
 			get { return padre != null ? padre.rotation * lr : lr; }
 			set { lr = padre != null ? Quaternion.Inverse(padre.rotation) * value : value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return padre != null ? Vector3.Scale(padre.lossyScale, ls) : ls; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
@@ -273,7 +268,6 @@ namespace UnityEngine
 			v = Quaternion.Inverse(lr) * (v - lp);
 			return new Vector3(v.x / ls.x, v.y / ls.y, v.z / ls.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Rotate(float x, float y, float z) { lr = lr * Quaternion.Euler(x, y, z); }
 		public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
@@ -284,8 +278,6 @@ namespace UnityEngine
 			if(d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 
-		public int childCount { get { return figli.Count; } }
-		public Transform GetChild(int i) { return figli[i]; }
 		public Transform FindChild(string n) { return Find(n); }
 		public Transform Find(string n)
 		{

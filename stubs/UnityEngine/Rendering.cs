@@ -48,8 +48,6 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		private float larghezza, altezza;
-		public float pixelsPerUnit { get { return 100; } }
-
 		public Sprite(string name, float widthPixels, float heightPixels)
 		{
 			this.name = name;
@@ -63,21 +61,18 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
-		public Vector2 mainTextureScale = Vector2.one;
+		public Vector2 mainTextureScale = new Vector2(1, 1);
 
 		public Material(string name) { this.name = name; }
 		public Material(Material source)
 		{
 			name = source.name;
-			color = source.color;
 			mainTextureScale = source.mainTextureScale;
 		}
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		private Material[] mats = new Material[0];
 
 		public Material material
@@ -137,9 +132,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
@@ -174,7 +166,7 @@ namespace UnityEngine
 				if(esce >= entra && entra <= migliore && !(entra == 0 && esce >= 0 && Dentro(o, min, max)))
 				{
 					migliore = entra;
-					hitInfo = new RaycastHit { collider = b, distance = entra, point = ray.GetPoint(entra) };
+					hitInfo = new RaycastHit { collider = b };
 				}
 			}
 			return hitInfo.collider != null;
@@ -193,14 +185,11 @@ namespace UnityEngine
 		public string kind;
 		public string text;
 		public Rect rect;
-		public override string ToString() { return kind + " \"" + text + "\" " + rect; }
 	}
 
 	public class GUIContent
 	{
 		public string text = "";
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
 	}
 
 	public class GUIStyle
