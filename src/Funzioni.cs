@@ -140,7 +140,7 @@ public class funzioni : MonoBehaviour {
             go[x] = vecchio[x];
         }
         for (int x = vecchio.Length; x != go.Length; x++) {
-            go[x] = new SpriteRenderer();
+            go[x] = new GameObject().AddComponent<SpriteRenderer>();
         }
         return go;
     }

@@ -281,7 +281,7 @@ public class auto : MonoBehaviour {
 			// Touching the upper part of the screen brakes, taking off at most a quarter of the
 			// speed measured when braking began.
 			if(Input.GetTouch(0).position.y>Screen.currentResolution.height/2.5f){
-				if(frenata_act==0){
+				if(frenata_act<0.01f){
 					frenata_max=velocita*0.25f;
 				}
 

@@ -32,11 +32,11 @@ public class chiedi_recensione : MonoBehaviour {
 			GUIContent gui = new GUIContent();
 
 			gui.text = vari.testi.recensisci_per_ecc;
+			altezza_rec = st.CalcHeight(gui, vari.display.x*0.7f);
 			st = GUI.skin.window;
 			st.fontSize = (int)(vari.spazio * 2.0f);
 
 			gui.text = vari.testi.recensisci;
-			altezza_rec = st.CalcHeight(gui, win.width);
 
 			win = new Rect(vari.display.x/2 - vari.display.x*0.7f/2, vari.display.y/2 - vari.spazio*13/2,
 			               vari.display.x*0.7f, st.CalcHeight(gui, vari.display.x*0.7f) + altezza_rec + vari.spazio*3 + vari.spazio*2);

@@ -46,7 +46,7 @@ public class credits : MonoBehaviour
         credit.inizializza("Thanks", new Vector2(vari.display.x / 2, vari.spazio), vari.spaziox * 1.7f, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);
         // Each entry is placed below the one before it: its y is the previous entry's pos.y plus
         // its height y plus a gap in vari.spazio units. Reordering these lines changes the layout.
-        music.inizializza("Music", new Vector2(vari.display.x / 2, credit.y + vari.spazio * 6), vari.spaziox * 1.5f, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);
+        music.inizializza("Music", new Vector2(vari.display.x / 2, credit.pos.y + credit.y + vari.spazio * 6), vari.spaziox * 1.5f, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);
         link_musica.inizializza("http://nosoapradio.us", new Vector2(vari.display.x / 2, music.pos.y + music.y + vari.spazio * 1.8f), vari.spaziox *1.15f, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);
         textures.inizializza("Textures and Buttons", new Vector2(vari.display.x / 2, link_musica.pos.y + link_musica.y + vari.spazio * 5), vari.spaziox * 1.4f, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);
         link_clessidra.inizializza("http://iconleak.com", new Vector2(vari.display.x / 2, textures.pos.y + textures.y + vari.spazio * 1.8f), vari.spaziox *1.15f, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);

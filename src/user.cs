@@ -215,17 +215,17 @@ public class user : MonoBehaviour {
 		//web-search con tasto vaia a posto di tasto nuova linea
 		tk.text = "";
 		if(focus == "email"){
-			TouchScreenKeyboard.Open ("",TouchScreenKeyboardType.EmailAddress,false,true,false,false,"Email");
+			tk = TouchScreenKeyboard.Open ("",TouchScreenKeyboardType.EmailAddress,false,true,false,false,"Email");
 			if(email != ""){
 				tk.text = email;
 			}
 		}else if(focus == "password"){
-			TouchScreenKeyboard.Open ("",TouchScreenKeyboardType.Default,false,true,false,false,"Password");
+			tk = TouchScreenKeyboard.Open ("",TouchScreenKeyboardType.Default,false,true,false,false,"Password");
 			if(password != ""){
 				tk.text = password;
 			}
 		}else if(focus == "username"){
-			TouchScreenKeyboard.Open ("",TouchScreenKeyboardType.Default,false,true,false,false,"Username");
+			tk = TouchScreenKeyboard.Open ("",TouchScreenKeyboardType.Default,false,true,false,false,"Username");
 			if(username != ""){
 				tk.text = username;
 			}
@@ -521,6 +521,8 @@ public class user : MonoBehaviour {
 			// Handle Exception
 			if(e.ToString().Contains("match")){
 				scrivi = vari.testi.Dati_errati;
+			}else{
+				scrivi = vari.testi.Errore;
 			}
 
 

@@ -69,6 +69,8 @@ public class CorsaTest
 		o.Tap(120, 700);
 		Assert.True(auto.parti);
 		Assert.Equal(3, auto.corsia);
+		// A brake at the start, released: the next braking measures its own speed.
+		o.Hold(240, 100, 5);
 		o.Frames(600);
 		Assert.Equal(230, auto.velocita);
 		Assert.True(auto.punti > 100);
