@@ -36,7 +36,7 @@ public class auto : MonoBehaviour {
 	public static bool invisibile;
 	private bool lampeggia;
 	private float tempo_cambio;
-	private float tempo_lameggio;
+	private float tempo_lampeggio;
 	private float tempo_invisibile;
 
 	private float frenata_max;
@@ -177,11 +177,11 @@ public class auto : MonoBehaviour {
 
 			if(tempo_invisibile>4){
 
-				tempo_lameggio+=Time.deltaTime;
-				if(tempo_lameggio>1){
+				tempo_lampeggio+=Time.deltaTime;
+				if(tempo_lampeggio>1){
 
 					lampeggia=!lampeggia;
-					tempo_lameggio=0;
+					tempo_lampeggio=0;
 					if(!lampeggia){
 						mats[num]=mat1;
 					}
@@ -197,7 +197,7 @@ public class auto : MonoBehaviour {
 				mats[num]=mat2;
 				invisibile=false;
 				tempo_invisibile=0;
-				tempo_lameggio=0;
+				tempo_lampeggio=0;
 				mats[num]=mat1;
 
 			}

@@ -214,8 +214,8 @@ public class interfaccia_negozio : MonoBehaviour {
         moneta.inizializza(interfaccia.mone, new Vector2(vari.spazio, rettangolosoldi.pos.y + rettangolosoldi.y / 2), new Vector2(-1, h * 1.3f), Pivot.Center);
         // A full-screen cover, 1.2 times the display and centred so the edges stay covered, fades
         // out to reveal the shop.
-        draw aperturaa = Camera.main.gameObject.AddComponent<draw>();
-        aperturaa.inizializza(Splash.copri ,new Vector2(vari.display.x/2,vari.display.y/2),vari.display*1.2f, Pivot.Center,Azione.Scomparsa,Velocita.Veloce);
+        draw apertura = Camera.main.gameObject.AddComponent<draw>();
+        apertura.inizializza(Splash.copri ,new Vector2(vari.display.x/2,vari.display.y/2),vari.display*1.2f, Pivot.Center,Azione.Scomparsa,Velocita.Veloce);
         // Matching prev_n to n skips the credit recolour on the first frame.
         prev_n = n;
         start_n = n;

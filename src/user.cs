@@ -469,7 +469,7 @@ public class user : MonoBehaviour {
 		ServiceAPI api = new ServiceAPI("<APP42_API_KEY>", "<APP42_SECRET_KEY>");   
 		UserService userService = api.BuildUserService();
 		try{   
-			userService.CreateUser(utente,password,email,new Reigstrazione()); 
+			userService.CreateUser(utente,password,email,new Registrazione()); 
 		}catch (System.Exception ex){   
 			if(ex.ToString().Contains("EmailAddress")){
 				scrivi = vari.testi.Email_non_valida;
@@ -532,7 +532,7 @@ public class user : MonoBehaviour {
 	}// App42CallBack
 
 	//classi che reagiscono alle chiamate server
-	public class Reigstrazione : App42CallBack {
+	public class Registrazione : App42CallBack {
 		// OnSuccess is Automatic called when server response for createUser api is success.
 		public void  OnSuccess (object response){
 			com.shephertz.app42.paas.sdk.csharp.user.User user = (com.shephertz.app42.paas.sdk.csharp.user.User)response;
