@@ -44,7 +44,7 @@ public class Genera_traffico : MonoBehaviour {
 
 	private float spazio;
 
-	private string name;
+	private string nome_pattern;
 
 	void Awake(){
 
@@ -113,17 +113,17 @@ public class Genera_traffico : MonoBehaviour {
 								// five entries.
 								um=((GameObject)Instantiate(auto1[Random.Range(0,5)],new Vector3(corsia[i], 0, pos.z+float.Parse(sa.text_dist)+spazio+vuoto), Quaternion.identity));
 								um.transform.parent=transform;
-								um.name=name;
+								um.name=nome_pattern;
 							}
 							else if(val[i]==2){
 								um=((GameObject)Instantiate(camion,new Vector3(corsia[i], 0, pos.z+float.Parse(sa.text_dist)+spazio+vuoto), Quaternion.identity));
 								um.transform.parent=transform;
-								um.name=name;
+								um.name=nome_pattern;
 							}
 							else if(val[i]==3){
 								um=((GameObject)Instantiate(moneta,new Vector3(corsia[i], moneta.transform.position.y, pos.z+float.Parse(sa.text_dist)+spazio+vuoto), moneta.transform.rotation));
 								um.transform.parent=transform;
-								um.name=name;
+								um.name=nome_pattern;
 							}
 						}
 					}
@@ -190,7 +190,7 @@ public class Genera_traffico : MonoBehaviour {
 		// Integer overload, so the gap is a whole number from 35 to 54.
 		spazio=Random.Range(35,55);
 
-		name=rnd.ToString();
+		nome_pattern=rnd.ToString();
 
 		sa=patterns[rnd];
 	}
