@@ -81,7 +81,7 @@ public class user : MonoBehaviour {
 
 	private float tempo;
 
-	bool correctLogin1;
+	bool correctRegistrazione;
 	bool correctLogin;
 
 	private bool indietro;
@@ -233,7 +233,7 @@ public class user : MonoBehaviour {
 	}
 	
 	void Update () {
-		correctLogin1 = username != "" && password != "" && email != "" && email.Contains("@");
+		correctRegistrazione = username != "" && password != "" && email != "" && email.Contains("@");
 		correctLogin = username != "" && password != "";
 		if(registra || logga){
 			check();
@@ -384,7 +384,7 @@ public class user : MonoBehaviour {
 	void check(){
 		//tolgo eventuali errori
 		bps=bus=bem=false;
-		if(correctLogin1 && registra){
+		if(correctRegistrazione && registra){
 			//nascondo il modulo
 			mostra = false;
 			//mostro il caricamento
