@@ -12,7 +12,6 @@ public class funzioni : MonoBehaviour {
     /// first is missing, it returns a one-element array holding null, not an empty array.
     /// </summary>
     public static Material[] carica(string percorso, bool materiale) {
-        int n = 0;
         Material[] dati = new Material[1];
         bool esci = false;
         int i = 1;
@@ -27,8 +26,6 @@ public class funzioni : MonoBehaviour {
             if (dati[i - 1] == null) {
                 esci = true;
                 dati = vecchio;
-            } else {
-                n++;
             }
             i++;
         } while (!esci && i != 100);
@@ -40,7 +37,6 @@ public class funzioni : MonoBehaviour {
     /// overload.
     /// </summary>
     public static GameObject[] carica(string percorso, bool materiale, bool gameobject) {
-        int n = 0;
         GameObject[] dati = new GameObject[1];
         bool esci = false;
         int i = 1;
@@ -54,8 +50,6 @@ public class funzioni : MonoBehaviour {
             if (dati[i - 1] == null) {
                 esci = true;
                 dati = vecchio;
-            } else {
-                n++;
             }
             i++;
         } while (!esci && i != 100);
@@ -75,14 +69,12 @@ public class funzioni : MonoBehaviour {
     }
 
     public static Sprite carica_sprite(string percorso) {
-        Sprite dati = Resources.Load(percorso, typeof(Sprite)) as Sprite;
-        return dati;
+        return Resources.Load(percorso, typeof(Sprite)) as Sprite;
     }
 
 
     public static GameObject carica_GameObject(string percorso) {
-        GameObject dati = Resources.Load(percorso, typeof(GameObject)) as GameObject;
-        return dati;
+        return Resources.Load(percorso, typeof(GameObject)) as GameObject;
     }
 
     /// <summary>
