@@ -59,13 +59,13 @@ public class vari : MonoBehaviour
     // Screen.width can read 0 before the screen is ready; without this fallback both spacing
     // values below would be 0.
     if(display.x==0)
-      display=new Vector3(480,800);
+      display=new Vector2(480,800);
     
     // Layout step derived from screen height: at the 800-pixel fallback, 800/130*2.5 is about
     // 15.38, truncated to 15.
     spazio=(int)((display.y/130)*2.5f);
     
-    spaziox=(int)((display.x/35));
+    spaziox=(int)(display.x/35);
     
     string ris=PlayerPrefs.GetString("soldi");
     

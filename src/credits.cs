@@ -57,7 +57,7 @@ public class credits : MonoBehaviour
         link_icona.inizializza("NRMA Motoring and Services", new Vector2(vari.display.x / 2, icona.pos.y + icona.y + vari.spazio*2.45f), vari.spaziox * 1, Pivot.TopCenter, Azione.Comparsa, Velocita.Media);
 		// The label is placed at the vertical middle of the button. Indietro uses Pivot.TopCenter,
 		// so pos.y is its top edge and half its height y is added.
-		indietro.inizializza("Indietro",new Vector2(Indietro.pos.x,Indietro.pos.y+Indietro.y/2f),(float)vari.spaziox,Pivot.Center,Azione.Comparsa,Velocita.Media);
+		indietro.inizializza("Indietro",new Vector2(Indietro.pos.x,Indietro.pos.y+Indietro.y/2f),vari.spaziox,Pivot.Center,Azione.Comparsa,Velocita.Media);
 		indietro.set_color(Color.black);
 	}
     public static Sprite Copri;

@@ -76,7 +76,7 @@ public class urti : MonoBehaviour {
 		if(fai){
 			// The reward waits 0.15 s, so a crash in that time (stop becomes true) cancels it;
 			// fatto makes it fire only once.
-			if(tempo>0.15f && !fatto && auto.stop==fatto){
+			if(tempo>0.15f && !fatto && !auto.stop){
 
 				fatto=true;
 

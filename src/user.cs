@@ -249,7 +249,7 @@ public class user : MonoBehaviour {
 				//cambiato focus passandolo da un campo all'altro
 				
 				//nuova linea
-				if(c == "\n"[0]){
+				if(c == '\n'){
 					prev_focus = " ";
 					if(focus == "username"){
 						focus = "password";
@@ -486,7 +486,7 @@ public class user : MonoBehaviour {
 	public class loggati : App42CallBack {
 		// OnSuccess is Automatic called when server response for authenticate api is success.
 		public void  OnSuccess (object response){
-			com.shephertz.app42.paas.sdk.csharp.user.User user = (com.shephertz.app42.paas.sdk.csharp.user.User)response;
+			User user = (User)response;
 
 
 			//setto variabile di online
@@ -535,7 +535,7 @@ public class user : MonoBehaviour {
 	public class Registrazione : App42CallBack {
 		// OnSuccess is Automatic called when server response for createUser api is success.
 		public void  OnSuccess (object response){
-			com.shephertz.app42.paas.sdk.csharp.user.User user = (com.shephertz.app42.paas.sdk.csharp.user.User)response;
+			User user = (User)response;
 
 			ok=true;
 			arrivato=true;
