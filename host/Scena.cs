@@ -4,7 +4,7 @@ using UnityEngine;
 
 static class Scena
 {
-	// The lanes' x, as auto.val and Genera_traffico.corsia give them.
+	// The lanes' x, as auto.corsie and Genera_traffico.corsia give them.
 	public static readonly float[] Corsie = { -13.15556f, -4.493264f, 4.060074f, 12.97688f };
 
 	static GameObject[] berline, negozio;

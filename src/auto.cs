@@ -70,7 +70,7 @@ public class auto : MonoBehaviour {
 
 	public static bool stop;
 
-	private float[]  val=new float[4];
+	private float[]  corsie=new float[4];
 
 	public Transform anteriore;
 	public Transform mesh;
@@ -91,19 +91,19 @@ public class auto : MonoBehaviour {
 
 		velocita=0;
 		punti=0;
-		// The car starts in the rightmost lane; val must match the lane positions in
+		// The car starts in the rightmost lane; corsie must match the lane positions in
 		// Genera_traffico.
 		corsia=3;
 
 		partito=false;
 		partendo=false;
 
-		val[0]=-13.15556f;
-		val[1]=-4.493264f;
-		val[2]=4.060074f;
-		val[3]=12.97688f;
+		corsie[0]=-13.15556f;
+		corsie[1]=-4.493264f;
+		corsie[2]=4.060074f;
+		corsie[3]=12.97688f;
 
-		transform.position+=new Vector3(-transform.position.x+val[corsia], 0, 0);
+		transform.position+=new Vector3(-transform.position.x+corsie[corsia], 0, 0);
 
 		pausa=false;
 		abilita_dest=true;
@@ -513,7 +513,7 @@ public class auto : MonoBehaviour {
 
 		Quaternion rot=anteriore.rotation;
 		// Aims the front at the target lane 25 units ahead, then eases toward that direction.
-		anteriore.LookAt(new Vector3(val[corsia], anteriore.position.y, anteriore.position.z+25));
+		anteriore.LookAt(new Vector3(corsie[corsia], anteriore.position.y, anteriore.position.z+25));
 		Quaternion dest=anteriore.rotation;
 
 		anteriore.rotation=Quaternion.Lerp(rot, dest, 20f*Time.deltaTime);
