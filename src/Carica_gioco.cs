@@ -10,7 +10,7 @@ using System.Collections;
 /// </summary>
 public class Carica_gioco : MonoBehaviour {
 	
-	private int car;
+	private int passo;
 
 	public static ServiceAPI serviceAPI;
 	public static ScoreBoardService scoreBoardService;
@@ -129,13 +129,13 @@ public class Carica_gioco : MonoBehaviour {
 	
 	private void Update () {
 		// Fine gates the steps. Each step clears it, and only carica or the end of a coroutine
-		// sets it back, so no step reads results from one that is still running. After step 5, car
+		// sets it back, so no step reads results from one that is still running. After step 5, passo
 		// stays at 6.
-		if(Fine && car < 6)
+		if(Fine && passo < 6)
 		{
 			Fine = false;
 			string path;
-			if(car == 0)
+			if(passo == 0)
 			{
 				if(Application.systemLanguage == SystemLanguage.Italian)
 					vari.testi = stringhe.italiano();
@@ -149,38 +149,38 @@ public class Carica_gioco : MonoBehaviour {
 				path = "Sprites/scrivere/";
 				StartCoroutine(carica_sprit(path));
 			}
-			else if(car == 1)
+			else if(passo == 1)
 			{
 				// Reads step 0's coroutine result, which Fine guarantees has finished.
 				draw.lettere = sprite_ritornato;
 				path = "Prefabs/Traffico/Patterns/Medio/patterns";
 				Genera_traffico.pattern_medi = carica(path).GetComponents<salva_valori>();
 			}
-			else if(car == 2)
+			else if(passo == 2)
 			{
 				path = "Prefabs/Traffico/Patterns/Difficile/patterns";
 				Genera_traffico.pattern_difficili = carica(path).GetComponents<salva_valori>();
 			}
-			else if(car == 3)
+			else if(passo == 3)
 			{
 				path = "Materiali/Edifici/";
 				StartCoroutine(carica_mat(path));
 			}
-			else if(car == 4)
+			else if(passo == 4)
 			{
 				path = "Prefabs/Traffico/Patterns/Facile/patterns";
 				Genera_traffico.pattern_semplici = carica(path).GetComponents<salva_valori>();
 				Genera_edifici_sinistra.materiali = mat_ritornato;
 				Genera_edifici_destra.materiali = mat_ritornato;
 			}
-			else if(car == 5)
+			else if(passo == 5)
 			{
 				StartCoroutine(carica_altro());
 			}
 			
 		
 
-			car++;
+			passo++;
 		}
 	}
 

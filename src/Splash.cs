@@ -27,8 +27,8 @@ public class Splash : MonoBehaviour {
 		Copri = Camera.main.gameObject.AddComponent<draw>();
 
 		// Loading starts as soon as this component exists.
-		GameObject car = new GameObject();
-		car.AddComponent<Carica_gioco>();
+		GameObject caricatore = new GameObject();
+		caricatore.AddComponent<Carica_gioco>();
 
 		AdBuddizBinding.SetAndroidPublisherKey("YOUR_ADBUDDIZ_PUBLISHER_KEY");
 		AdBuddizBinding.CacheAds();
